@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The biome the player runs through.
+/// </summary>
+public class AmbientController : MonoBehaviour
+{
+	public Biomes.biomeType currentType;
+}

@@ -1,0 +1,12 @@
+public class Biomes
+{
+	public enum biomeType
+	{
+		PRADERA,
+		SETAS,
+		NIEVE,
+		LAVA,
+		CANDY,
+		FINAL
+	}
+}

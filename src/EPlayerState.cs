@@ -1,0 +1,7 @@
+public enum EPlayerState
+{
+	PS_RUN,
+	PS_LAVAPOOL,
+	PS_BURN_DEATH,
+	PS_WATERPOOL
+}
