@@ -49,6 +49,8 @@ public class AudioManager : MonoBehaviour
 		new string[]
 		{
 			"s_entrar_bioma1",
+			"s_init_game1",
+			"s_init_game2",
 			"s_matar_dragon1",
 			"s_matar_dragon2",
 			"s_muerte1"

@@ -62,6 +62,7 @@ public class CharacterCustomizer : MonoBehaviour
 				skinnedMeshRenderers[j].transform.parent.gameObject.SetActive(false);
 			}
 			skinnedMeshRenderer.transform.parent.gameObject.SetActive(true);
+			skinnedMeshRenderer.enabled = true;
 			name = data.characters[num].name;
 			// Pass false to skip this costly unload, for example when switching several times in a
 			// row.
