@@ -73,14 +73,14 @@ namespace UnityEngine
 			}
 			foreach (Routine routine in routines.ToList())
 			{
-				routines.Remove(routine);
-				if (!routine.owner.destroyed && Time.frameCount >= routine.frame && Time.time >= routine.due)
+				if (routine.owner.destroyed)
 				{
-					Resume(routine);
+					routines.Remove(routine);
 				}
-				else if (!routine.owner.destroyed)
+				else if (Time.frameCount >= routine.frame && Time.time >= routine.due)
 				{
-					routines.Add(routine);
+					routines.Remove(routine);
+					Resume(routine);
 				}
 			}
 			foreach (Pending pending in invokes.Where(p => Time.time >= p.due).ToList())
