@@ -254,11 +254,11 @@ public class BlocsData : MonoBehaviour {
 			BlocData.CoinsGeneratorData ref_data_gen = obj as BlocData.CoinsGeneratorData;
 			writer.WriteAttributeString ("CoinsGentype", ref_data_gen.iType.ToString());
 			writer.WriteAttributeString ("NumCoinsJump", ref_data_gen.iNCoinsJump.ToString());
-			writer.WriteAttributeString ("Separationstraight", ref_data_gen.fSeparationStraight.ToString("F4"));
-			writer.WriteAttributeString ("Offsetygeneral", ref_data_gen.fYOffsetGeneral.ToString("F4"));
-			writer.WriteAttributeString ("CenterX", ref_data_gen.centerPosition.x.ToString("F4"));
-			writer.WriteAttributeString ("CenterY", ref_data_gen.centerPosition.y.ToString("F4"));
-			writer.WriteAttributeString ("CenterZ", ref_data_gen.centerPosition.z.ToString("F4"));
+			writer.WriteAttributeString ("Separationstraight", ref_data_gen.fSeparationStraight.ToString("F4", CultureInfo.InvariantCulture));
+			writer.WriteAttributeString ("Offsetygeneral", ref_data_gen.fYOffsetGeneral.ToString("F4", CultureInfo.InvariantCulture));
+			writer.WriteAttributeString ("CenterX", ref_data_gen.centerPosition.x.ToString("F4", CultureInfo.InvariantCulture));
+			writer.WriteAttributeString ("CenterY", ref_data_gen.centerPosition.y.ToString("F4", CultureInfo.InvariantCulture));
+			writer.WriteAttributeString ("CenterZ", ref_data_gen.centerPosition.z.ToString("F4", CultureInfo.InvariantCulture));
 		}
 
 		if (obj.GetType () == typeof(BlocData.TriggerTutorial)) {
@@ -285,7 +285,7 @@ public class BlocsData : MonoBehaviour {
 			writer.WriteAttributeString ("ShowDrink", refTutotiralCtrl.showDrink ? "1" : "0");
 			writer.WriteAttributeString ("ShowInfo", refTutotiralCtrl.showText ? "1" : "0");
 			writer.WriteAttributeString ("InfoText", refTutotiralCtrl.textInfo);
-			writer.WriteAttributeString ("TimeHideInfo", refTutotiralCtrl.timeHideInfo.ToString("F2"));
+			writer.WriteAttributeString ("TimeHideInfo", refTutotiralCtrl.timeHideInfo.ToString("F2", CultureInfo.InvariantCulture));
 		}
 
 		if(obj.GetType() == typeof(BlocData.PowerUpData)){
@@ -294,22 +294,22 @@ public class BlocsData : MonoBehaviour {
 		}
 		if (obj.GetType () == typeof(BlocData.AnimalData)) {
 			BlocData.AnimalData refAnimalCtrl = obj as BlocData.AnimalData;
-			writer.WriteAttributeString("AnimalWayPointX", refAnimalCtrl.wayPoint.x.ToString("F2"));
-			writer.WriteAttributeString("AnimalWayPointY", refAnimalCtrl.wayPoint.y.ToString("F2"));
-			writer.WriteAttributeString("AnimalWayPointZ", refAnimalCtrl.wayPoint.z.ToString("F2"));
+			writer.WriteAttributeString("AnimalWayPointX", refAnimalCtrl.wayPoint.x.ToString("F2", CultureInfo.InvariantCulture));
+			writer.WriteAttributeString("AnimalWayPointY", refAnimalCtrl.wayPoint.y.ToString("F2", CultureInfo.InvariantCulture));
+			writer.WriteAttributeString("AnimalWayPointZ", refAnimalCtrl.wayPoint.z.ToString("F2", CultureInfo.InvariantCulture));
 		}
 		writer.WriteStartElement ("Position");
 		
 		writer.WriteStartElement("x");
-		writer.WriteString(obj.position.x.ToString("F4"));
+		writer.WriteString(obj.position.x.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteStartElement("y");
-		writer.WriteString(obj.position.y.ToString("F4"));
+		writer.WriteString(obj.position.y.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteStartElement("z");
-		writer.WriteString(obj.position.z.ToString("F4"));
+		writer.WriteString(obj.position.z.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteEndElement();
@@ -319,15 +319,15 @@ public class BlocsData : MonoBehaviour {
 		writer.WriteStartElement("x");
 		// Rotations are stored as Euler angles in degrees and rebuilt with Quaternion.Euler when
 		// loading.
-		writer.WriteString(obj.rotation.eulerAngles.x.ToString("F4"));
+		writer.WriteString(obj.rotation.eulerAngles.x.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteStartElement("y");
-		writer.WriteString(obj.rotation.eulerAngles.y.ToString("F4"));
+		writer.WriteString(obj.rotation.eulerAngles.y.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteStartElement("z");
-		writer.WriteString(obj.rotation.eulerAngles.z.ToString("F4"));
+		writer.WriteString(obj.rotation.eulerAngles.z.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteEndElement();
@@ -371,15 +371,15 @@ public class BlocsData : MonoBehaviour {
 		writer.WriteStartElement ("Position");
 		
 		writer.WriteStartElement("x");
-		writer.WriteString(data.position.x.ToString("F4"));
+		writer.WriteString(data.position.x.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteStartElement("y");
-		writer.WriteString(data.position.y.ToString("F4"));
+		writer.WriteString(data.position.y.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteStartElement("z");
-		writer.WriteString(data.position.z.ToString("F4"));
+		writer.WriteString(data.position.z.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteEndElement();
@@ -387,15 +387,15 @@ public class BlocsData : MonoBehaviour {
 		writer.WriteStartElement ("Rotation");
 		
 		writer.WriteStartElement("x");
-		writer.WriteString(data.rotation.eulerAngles.x.ToString("F4"));
+		writer.WriteString(data.rotation.eulerAngles.x.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteStartElement("y");
-		writer.WriteString(data.rotation.eulerAngles.y.ToString("F4"));
+		writer.WriteString(data.rotation.eulerAngles.y.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteStartElement("z");
-		writer.WriteString(data.rotation.eulerAngles.z.ToString("F4"));
+		writer.WriteString(data.rotation.eulerAngles.z.ToString("F4", CultureInfo.InvariantCulture));
 		writer.WriteEndElement();
 		
 		writer.WriteEndElement();
@@ -450,11 +450,11 @@ public class BlocsData : MonoBehaviour {
 		obj.name = (node.Attributes ["name"] != null) ? node.Attributes ["name"].Value : string.Empty;
 		
 		XmlNode pos = node.SelectSingleNode("Position");
-		Vector3 position = new Vector3(float.Parse(pos.SelectSingleNode("x").InnerText), float.Parse(pos.SelectSingleNode("y").InnerText), float.Parse(pos.SelectSingleNode("z").InnerText));
+		Vector3 position = new Vector3(float.Parse(pos.SelectSingleNode("x").InnerText, CultureInfo.InvariantCulture), float.Parse(pos.SelectSingleNode("y").InnerText, CultureInfo.InvariantCulture), float.Parse(pos.SelectSingleNode("z").InnerText, CultureInfo.InvariantCulture));
 		obj.position = position;
 		
 		XmlNode rot = node.SelectSingleNode("Rotation");
-		Quaternion rotation = Quaternion.Euler(new Vector3(float.Parse(rot.SelectSingleNode("x").InnerText), float.Parse(rot.SelectSingleNode("y").InnerText), float.Parse(rot.SelectSingleNode("z").InnerText)));
+		Quaternion rotation = Quaternion.Euler(new Vector3(float.Parse(rot.SelectSingleNode("x").InnerText, CultureInfo.InvariantCulture), float.Parse(rot.SelectSingleNode("y").InnerText, CultureInfo.InvariantCulture), float.Parse(rot.SelectSingleNode("z").InnerText, CultureInfo.InvariantCulture)));
 		obj.rotation = rotation;
 
 		// The coin settings are read only when CenterX is present as well; otherwise the generator
@@ -462,12 +462,12 @@ public class BlocsData : MonoBehaviour {
 		if (node.Attributes ["CoinsGentype"] != null && node.Attributes ["CenterX"] != null) {
 			(obj as BlocData.CoinsGeneratorData).iType = int.Parse (node.Attributes ["CoinsGentype"].Value);
 			(obj as BlocData.CoinsGeneratorData).iNCoinsJump = int.Parse (node.Attributes ["NumCoinsJump"].Value);
-			(obj as BlocData.CoinsGeneratorData).fSeparationStraight = float.Parse (node.Attributes ["Separationstraight"].Value);
-			(obj as BlocData.CoinsGeneratorData).fYOffsetGeneral = float.Parse (node.Attributes ["Offsetygeneral"].Value);
+			(obj as BlocData.CoinsGeneratorData).fSeparationStraight = float.Parse (node.Attributes ["Separationstraight"].Value, CultureInfo.InvariantCulture);
+			(obj as BlocData.CoinsGeneratorData).fYOffsetGeneral = float.Parse (node.Attributes ["Offsetygeneral"].Value, CultureInfo.InvariantCulture);
 			Vector3 centerPos = Vector3.zero;
-			centerPos.x = float.Parse (node.Attributes ["CenterX"].Value);
-			centerPos.y = float.Parse (node.Attributes ["CenterY"].Value);
-			centerPos.z = float.Parse (node.Attributes ["CenterZ"].Value);
+			centerPos.x = float.Parse (node.Attributes ["CenterX"].Value, CultureInfo.InvariantCulture);
+			centerPos.y = float.Parse (node.Attributes ["CenterY"].Value, CultureInfo.InvariantCulture);
+			centerPos.z = float.Parse (node.Attributes ["CenterZ"].Value, CultureInfo.InvariantCulture);
 			(obj as BlocData.CoinsGeneratorData).centerPosition = centerPos;
 		}
 		
@@ -476,7 +476,7 @@ public class BlocsData : MonoBehaviour {
 		}
 
 		if (node.Attributes ["AnimalWayPointX"] != null) {
-			(obj as BlocData.AnimalData).wayPoint = new Vector3(float.Parse(node.Attributes["AnimalWayPointX"].Value), float.Parse(node.Attributes["AnimalWayPointY"].Value), float.Parse(node.Attributes["AnimalWayPointZ"].Value));
+			(obj as BlocData.AnimalData).wayPoint = new Vector3(float.Parse(node.Attributes["AnimalWayPointX"].Value, CultureInfo.InvariantCulture), float.Parse(node.Attributes["AnimalWayPointY"].Value, CultureInfo.InvariantCulture), float.Parse(node.Attributes["AnimalWayPointZ"].Value, CultureInfo.InvariantCulture));
 		}
 
 		if (node.Attributes ["ActionTutorial"] != null) {
@@ -501,7 +501,7 @@ public class BlocsData : MonoBehaviour {
 			(obj as BlocData.TriggerTutorial).showDrink = node.Attributes ["ShowDrink"].Value == "1" ? true : false;
 			(obj as BlocData.TriggerTutorial).showText = node.Attributes ["ShowInfo"].Value == "1" ? true : false;
 			(obj as BlocData.TriggerTutorial).textInfo = node.Attributes ["InfoText"].Value;
-			(obj as BlocData.TriggerTutorial).timeHideInfo = float.Parse(node.Attributes ["TimeHideInfo"].Value);
+			(obj as BlocData.TriggerTutorial).timeHideInfo = float.Parse(node.Attributes ["TimeHideInfo"].Value, CultureInfo.InvariantCulture);
 		}
 
 		
@@ -667,11 +667,11 @@ public class BlocsData : MonoBehaviour {
 		data.id = int.Parse (node.Attributes["id"].Value);
 		
 		XmlNode pos = node.SelectSingleNode("Position");
-		Vector3 position = new Vector3(float.Parse(pos.SelectSingleNode("x").InnerText), float.Parse(pos.SelectSingleNode("y").InnerText), float.Parse(pos.SelectSingleNode("z").InnerText));
+		Vector3 position = new Vector3(float.Parse(pos.SelectSingleNode("x").InnerText, CultureInfo.InvariantCulture), float.Parse(pos.SelectSingleNode("y").InnerText, CultureInfo.InvariantCulture), float.Parse(pos.SelectSingleNode("z").InnerText, CultureInfo.InvariantCulture));
 		data.position = position;
 		
 		XmlNode rot = node.SelectSingleNode("Rotation");
-		Quaternion rotation = Quaternion.Euler(new Vector3(float.Parse(rot.SelectSingleNode("x").InnerText), float.Parse(rot.SelectSingleNode("y").InnerText), float.Parse(rot.SelectSingleNode("z").InnerText)));
+		Quaternion rotation = Quaternion.Euler(new Vector3(float.Parse(rot.SelectSingleNode("x").InnerText, CultureInfo.InvariantCulture), float.Parse(rot.SelectSingleNode("y").InnerText, CultureInfo.InvariantCulture), float.Parse(rot.SelectSingleNode("z").InnerText, CultureInfo.InvariantCulture)));
 		data.rotation = rotation;
 		
 		// Every child node of Exits is read as an exit and must carry a 'to' attribute.

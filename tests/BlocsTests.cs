@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -70,6 +71,32 @@ public class BlocsTests
 
 		BlocsData.Save();
 		BlocsData.Load();
+		Assert.Equal(before, Describe(BlocsData.dBlocs));
+	}
+
+	[Fact]
+	public void LoadAndSaveKeepDotDecimalsUnderACommaCulture()
+	{
+		BlocsData.Load();
+		string before = Describe(BlocsData.dBlocs);
+		string file = Application.dataPath + "/Resources/blocs.xml", xml = File.ReadAllText(file);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			BlocsData.Load();
+			BlocsData.Save();
+			Assert.DoesNotContain(",", File.ReadAllText(file));
+			BlocsData.Load();
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+			File.WriteAllText(file, xml);
+		}
 		Assert.Equal(before, Describe(BlocsData.dBlocs));
 	}
 
